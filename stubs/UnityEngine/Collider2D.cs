@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.Collider2D.
+namespace UnityEngine
+{
+    public class Collider2D : Component
+    {
+        public bool isTrigger;
+        public Vector2 offset;
+    }
+}

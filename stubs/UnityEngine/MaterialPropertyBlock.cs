@@ -1,0 +1,25 @@
+// Stand-in for UnityEngine.MaterialPropertyBlock: shader values by property id.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class MaterialPropertyBlock
+    {
+        readonly Dictionary<int, object> values = new Dictionary<int, object>();
+
+        public void SetFloat(int nameID, float value)
+        {
+            values[nameID] = value;
+        }
+
+        public void SetColor(int nameID, Color value)
+        {
+            values[nameID] = value;
+        }
+
+        public float GetFloat(int nameID)
+        {
+            return values.TryGetValue(nameID, out object value) && value is float f ? f : 0;
+        }
+    }
+}
