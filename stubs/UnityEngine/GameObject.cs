@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.GameObject: active state, tag, layer, components, Find and SendMessage.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -81,6 +82,11 @@ namespace UnityEngine
                 }
             }
             return default(T);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
         }
 
         public void SendMessage(string methodName, object value)

@@ -141,6 +141,37 @@ namespace UnityEngine
             return value;
         }
 
+        /// <summary>The first active component of that type.</summary>
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (GameObject g in Engine.objects)
+            {
+                foreach (Component c in g.components)
+                {
+                    if (type.IsInstanceOfType(c) && g.activeInHierarchy)
+                    {
+                        return c;
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Every active component of that type.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            var found = new List<T>();
+            foreach (GameObject g in Engine.objects)
+            {
+                T c = g.GetComponent<T>();
+                if (c != null && g.activeInHierarchy)
+                {
+                    found.Add(c);
+                }
+            }
+            return found.ToArray();
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target as GameObject ?? ((Component)target).gameObject;
