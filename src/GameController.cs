@@ -359,9 +359,13 @@ public class GameController : MonoBehaviour {
             if(PlayerController.pc.currentMap != 4){//not map 4
                 healthBossFill.fillAmount = listBos[0].health / listBos[0].totalhealth;
             }else{//map 4
-                // On map 4 the bar shows the combined health of both bosses over a fixed 220, and
-                // it needs both entries in listBos.
-                healthBossFill.fillAmount = (listBos[0].health + listBos[1].health) / 220;
+                // On map 4 the bar shows the combined health of the bosses still in listBos over a
+                // fixed 220.
+                float healthBosses = 0;
+                foreach(BossController boss in listBos){
+                    healthBosses += boss.health;
+                }
+                healthBossFill.fillAmount = healthBosses / 220;
             }
         }
 	}
@@ -480,6 +484,8 @@ public class GameController : MonoBehaviour {
                     spawnedboss = true;
                     bossName.sprite = bossNameSp[PlayerController.pc.currentMap-1];
                     bossName.gameObject.SetActive(true);
+                    bouderhealthBoss.gameObject.SetActive(true);
+                    bouderProgress.SetActive(false);
                 }
             }else{
                 // Bosses must remove themselves from listBos on death; when it is empty the player

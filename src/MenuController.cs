@@ -39,7 +39,7 @@ public class MenuController : MonoBehaviour {
             PlayerPrefs.SetInt("numberofgun",2);
             PlayerPrefs.SetInt("numberbulletshotgun", 10);
             PlayerPrefs.SetInt("numberbulletassaultgun", 50);
-            PlayerPrefs.SetInt("numberbulletposiongun", 15);
+            PlayerPrefs.SetInt("numberbulletpoisongun", 15);
             PlayerPrefs.SetInt("numberbulleticegun", 20);
             PlayerPrefs.SetInt("numbergrenade",5);
             PlayerPrefs.SetInt("timepoisionbeast",5);

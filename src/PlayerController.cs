@@ -69,7 +69,7 @@ public class PlayerController : MonoBehaviour {
             case "player4":
                  numberBulletShotGun = PlayerPrefs.GetInt ("numberbulletshotgun") + Mathf.RoundToInt(PlayerPrefs.GetInt("numberbulletshotgun") / 100f * 50);
                  numberBulletAssaultGun = PlayerPrefs.GetInt ("numberbulletassaultgun") + Mathf.RoundToInt(PlayerPrefs.GetInt("numberbulletassaultgun") / 100f * 50);
-                 numberBulletPosionGun = PlayerPrefs.GetInt ("numberbulletposiongun") + Mathf.RoundToInt(PlayerPrefs.GetInt("numberbulletposiongun") / 100f * 50);
+                 numberBulletPosionGun = PlayerPrefs.GetInt ("numberbulletpoisongun") + Mathf.RoundToInt(PlayerPrefs.GetInt("numberbulletpoisongun") / 100f * 50);
                  numberBulletIceGun = PlayerPrefs.GetInt ("numberbulleticegun") + Mathf.RoundToInt(PlayerPrefs.GetInt("numberbulleticegun") / 100f * 50);
 
                  numberGrenade = PlayerPrefs.GetInt ("numbergrenade") + Mathf.RoundToInt(PlayerPrefs.GetInt("numbergrenade") / 100f * 50);
@@ -81,7 +81,7 @@ public class PlayerController : MonoBehaviour {
                  // Other characters get the stored counts unchanged.
                  numberBulletShotGun = PlayerPrefs.GetInt ("numberbulletshotgun") ;
                  numberBulletAssaultGun = PlayerPrefs.GetInt ("numberbulletassaultgun") ;
-                 numberBulletPosionGun = PlayerPrefs.GetInt ("numberbulletposiongun") ;
+                 numberBulletPosionGun = PlayerPrefs.GetInt ("numberbulletpoisongun") ;
                  numberBulletIceGun = PlayerPrefs.GetInt ("numberbulleticegun") ;
 
                  numberGrenade = PlayerPrefs.GetInt ("numbergrenade");

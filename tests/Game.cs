@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,7 @@ public abstract class Game : System.IDisposable
 {
     protected readonly List<string> output = new List<string>();
     protected readonly Host host;
+    readonly HashSet<(string, float)> entered = new HashSet<(string, float)>();
 
     protected Game()
     {
@@ -21,11 +23,57 @@ public abstract class Game : System.IDisposable
         Random.InitState(1);
     }
 
+    protected static PlayerController Hero
+    {
+        get { return PlayerController.pc; }
+    }
+
+    protected static GameController Gc
+    {
+        get { return GameController.gc; }
+    }
+
     protected void Do(params string[] lines)
     {
         foreach (string line in lines)
         {
             host.Do(line);
+        }
+    }
+
+    protected List<string> Show()
+    {
+        output.Clear();
+        Do("show");
+        return new List<string>(output);
+    }
+
+    protected static bool Active(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+
+    /// <summary>Opens the play scene with the tutorial seen, and waits until the run is on.</summary>
+    protected void Run(string player = "player1")
+    {
+        PlayerPrefs.SetInt("tut", 1);
+        PlayerPrefs.SetString("playername", player);
+        Do("click MenuController.Play", "wait 5.2", "wait 0.2");
+    }
+
+    /// <summary>Runs on, entering each track piece as the hero reaches it, as the physics engine would report.</summary>
+    protected void Travel(float seconds)
+    {
+        for (int i = 0; i < seconds; i++)
+        {
+            Do("wait 1");
+            foreach (Component piece in Object.FindObjectsOfType<SetPosMap>().Concat<Component>(Object.FindObjectsOfType<CaveController>()).ToArray())
+            {
+                if (piece.transform.position.x <= Hero.transform.position.x && entered.Add((piece.name, piece.transform.position.x)))
+                {
+                    Do("hit " + piece.name);
+                }
+            }
         }
     }
 
