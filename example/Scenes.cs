@@ -330,7 +330,7 @@ public static class Scenes
         p3.localPosition = new Vector2(0, bottom - middle);
         var pc = Collider(Add<PlayerController>("hero", player));
         pc.tag = "Player";
-        pc.speed = 5;
+        pc.speed = 3;
         pc.au = pc.gameObject.AddComponent<AudioSource>();
         pc.p1 = p1;
         pc.p2 = player.transform;

@@ -61,6 +61,31 @@ public abstract class Game : System.IDisposable
         Do("click MenuController.Play", "wait 5.2", "wait 0.2");
     }
 
+    /// <summary>Seeds Random so that its next Range(min, max) gives want.</summary>
+    protected static void Seed(int want, int min, int max)
+    {
+        for (int seed = 0; ; seed++)
+        {
+            Random.InitState(seed);
+            if (Random.Range(min, max) == want)
+            {
+                Random.InitState(seed);
+                return;
+            }
+        }
+    }
+
+    /// <summary>A lucky box from the item pool at the hero, picked up with the given roll of 0 to 9.</summary>
+    protected void LuckyBox(int roll)
+    {
+        GameObject item = ObjectPoolerManager.Instance.itemPooler.GetPooledObject();
+        item.transform.position = Hero.transform.position;
+        Seed(3, 1, 5);
+        item.SetActive(true);
+        Seed(roll, 0, 10);
+        Do("hit luckybox");
+    }
+
     /// <summary>Runs on, entering each track piece as the hero reaches it, as the physics engine would report.</summary>
     protected void Travel(float seconds)
     {

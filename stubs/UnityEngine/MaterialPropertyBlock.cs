@@ -17,6 +17,18 @@ namespace UnityEngine
             values[nameID] = value;
         }
 
+        internal void CopyFrom(MaterialPropertyBlock other)
+        {
+            values.Clear();
+            if (other != null)
+            {
+                foreach (KeyValuePair<int, object> pair in other.values)
+                {
+                    values[pair.Key] = pair.Value;
+                }
+            }
+        }
+
         public float GetFloat(int nameID)
         {
             return values.TryGetValue(nameID, out object value) && value is float f ? f : 0;

@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         Material ownMaterial;
 
-        public MaterialPropertyBlock propertyBlock { get; private set; }
+        MaterialPropertyBlock block;
 
         public Material material
         {
@@ -15,7 +15,13 @@ namespace UnityEngine
 
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
-            propertyBlock = properties;
+            block = properties;
+        }
+
+        /// <summary>Copies the values last set into dest.</summary>
+        public void GetPropertyBlock(MaterialPropertyBlock dest)
+        {
+            dest.CopyFrom(block);
         }
     }
 }
