@@ -23,16 +23,6 @@ public class CombatTests : Game
         }
     }
 
-    static int Count(string name)
-    {
-        int count = 0;
-        foreach (Transform t in Object.FindObjectsOfType<Transform>())
-        {
-            count += t.name == name ? 1 : 0;
-        }
-        return count;
-    }
-
     [Fact]
     public void FireButtonShootsFromTheMuzzleAndSetsTheCooldown()
     {

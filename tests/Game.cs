@@ -61,6 +61,21 @@ public abstract class Game : System.IDisposable
         Do("click MenuController.Play", "wait 5.2", "wait 0.2");
     }
 
+    protected static int Count(string name)
+    {
+        return Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+    }
+
+    /// <summary>An item of that type from the pool, dropped as an item marker does.</summary>
+    protected static GameObject Item(int type)
+    {
+        GameObject item = ObjectPoolerManager.Instance.itemPooler.GetPooledObject();
+        item.transform.position = Hero.transform.position;
+        item.GetComponent<Item>().SetForAutoSpawn(type);
+        item.SetActive(true);
+        return item;
+    }
+
     /// <summary>Seeds Random so that its next Range(min, max) gives want.</summary>
     protected static void Seed(int want, int min, int max)
     {

@@ -135,18 +135,8 @@ public class RunTests : Game
             }
             Do("wait 2.1");
         }
-        Assert.Equal(1, CountActive("enemy7(Clone)"));
-        Assert.True(CountActive("enemy4(Clone)") > 0);
-    }
-
-    static int CountActive(string name)
-    {
-        int count = 0;
-        foreach (Transform t in Object.FindObjectsOfType<Transform>())
-        {
-            count += t.name == name ? 1 : 0;
-        }
-        return count;
+        Assert.Equal(1, Count("enemy7(Clone)"));
+        Assert.True(Count("enemy4(Clone)") > 0);
     }
 
     [Fact]
