@@ -18,9 +18,9 @@ public abstract class Game : System.IDisposable
 
     protected Game()
     {
+        Random.InitState(1);
         host = new Host(output.Add);
         host.Start();
-        Random.InitState(1);
     }
 
     protected static PlayerController Hero

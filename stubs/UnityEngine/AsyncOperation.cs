@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public bool allowSceneActivation { get; set; } = true;
 
-        public bool isDone { get; private set; }
-
         // Once a frame: loading takes one frame, activation waits for the flag.
         internal void Advance()
         {
@@ -26,7 +24,6 @@ namespace UnityEngine
             else if (allowSceneActivation)
             {
                 progress = 1;
-                isDone = true;
                 Engine.loads.Remove(this);
                 Engine.LoadAtEndOfFrame(scene);
             }

@@ -7,7 +7,7 @@ namespace UnityEngine
 
         internal bool Contains(Vector2 point)
         {
-            Vector2 centre = (Vector2)transform.position + offset;
+            Vector2 centre = transform.position;
             return System.Math.Abs(point.x - centre.x) <= size.x / 2 && System.Math.Abs(point.y - centre.y) <= size.y / 2;
         }
     }

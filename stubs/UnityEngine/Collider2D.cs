@@ -4,6 +4,5 @@ namespace UnityEngine
     public class Collider2D : Component
     {
         public bool isTrigger;
-        public Vector2 offset;
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
         public Material material
         {
             get { return ownMaterial ?? (ownMaterial = new Material()); }
-            set { ownMaterial = value; }
         }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties)

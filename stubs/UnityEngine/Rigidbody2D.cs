@@ -7,14 +7,13 @@ namespace UnityEngine
         public bool isKinematic;
         public Vector2 velocity;
         public float gravityScale = 1;
-        public float mass = 1;
 
-        /// <summary>A force over one step, as ForceMode2D.Force.</summary>
+        /// <summary>A force over one step on a body of mass 1, as ForceMode2D.Force.</summary>
         public void AddForce(Vector2 force)
         {
             if (!isKinematic)
             {
-                velocity += force / mass * Engine.step;
+                velocity += force * Engine.step;
             }
         }
 

@@ -9,10 +9,5 @@ namespace UnityEngine
         {
             get { return Engine.step; }
         }
-
-        public static float time
-        {
-            get { return (float)Engine.clock; }
-        }
     }
 }
