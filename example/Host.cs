@@ -177,7 +177,11 @@ public class Host
 
     static PlayerController Hero()
     {
-        return PlayerController.pc ?? throw new HostError("no hero in this scene");
+        if (PlayerController.pc == null)
+        {
+            throw new HostError("no hero in this scene");
+        }
+        return PlayerController.pc;
     }
 
     // A vertical swipe on the left half: touches on a device, the mouse on WebGL.

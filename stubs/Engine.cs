@@ -129,10 +129,7 @@ namespace UnityEngine
             {
                 if (g.transform.parent == null && !g.kept && !g.destroyed)
                 {
-                    if (g.activeSelf)
-                    {
-                        Activate(g, false);
-                    }
+                    g.SetActive(false);
                     Remove(g);
                 }
             }

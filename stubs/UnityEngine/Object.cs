@@ -186,10 +186,7 @@ namespace UnityEngine
                 target.destroyed = true;
                 return;
             }
-            if (g.activeInHierarchy)
-            {
-                Engine.Activate(g, false);
-            }
+            g.SetActive(false);
             Engine.Remove(g);
         }
     }
