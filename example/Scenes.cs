@@ -301,12 +301,16 @@ public static class Scenes
         button.GetComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
     }
 
-    // A pooled prefab: plain, but for the scripted ones.
+    // A pooled prefab: plain, but for the scripted ones; an enemy carries its splash attack.
     static GameObject Prefab(string name)
     {
         GameObject prefab = Make(name);
         Collider(prefab.transform);
-        if (name == "item")
+        if (name.StartsWith("enemy"))
+        {
+            Collider(Make("splashenemy", prefab).transform);
+        }
+        else if (name == "item")
         {
             var item = prefab.AddComponent<Item>();
             item.rid = prefab.AddComponent<Rigidbody2D>();

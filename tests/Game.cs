@@ -38,6 +38,7 @@ public abstract class Game : System.IDisposable
         foreach (string line in lines)
         {
             host.Do(line);
+            Assert.DoesNotContain(output, printed => printed.StartsWith("error:"));
         }
     }
 

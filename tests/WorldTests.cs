@@ -14,17 +14,20 @@ public class WorldTests : Game
     [Fact]
     public void HazardsHurtShieldBlocksAndDeathShowsTheResults()
     {
+        Random.InitState(5);
         Run();
-        Do("hit speartrap");
-        Assert.Equal(4, Hero.health);
+        Do("hit splashenemy");
+        Assert.False(Active("splashenemy"));
+        Do("wait 0.7", "hit speartrap");
+        Assert.Equal(3, Hero.health);
         Assert.Contains("sound: soundhit", output);
         Assert.Equal(1, FillAlpha());
         Do("wait 0.7");
         Assert.Equal(0, FillAlpha());
         LuckyBox(5);
-        Do("wait 2.1", "hit saw", "spawn boom", "hit boom(Clone)");
-        Assert.Equal(4, Hero.health);
-        Do("wait 8.2", "hit saw", "hit saw", "hit saw", "hit speartrap", "wait 0.1");
+        Do("wait 2.1", "hit saw", "hit track1", "hit boom(Clone)");
+        Assert.Equal(3, Hero.health);
+        Do("wait 8.2", "hit saw", "hit saw", "hit speartrap", "wait 0.1");
         Assert.Equal("chet", Hero.sa.AnimationName);
         Assert.True(Hero.gameObject.activeSelf);
         Do("wait 1");
