@@ -109,12 +109,7 @@ namespace UnityEngine
         public static void MakeAsset(GameObject root)
         {
             root.asset = true;
-            objects.Remove(root);
-            foreach (Component c in root.components)
-            {
-                behaviours.Remove(c as MonoBehaviour);
-                bodies.Remove(c as Rigidbody2D);
-            }
+            Unlist(root);
             foreach (Transform child in root.transform.children)
             {
                 MakeAsset(child.gameObject);
@@ -246,18 +241,27 @@ namespace UnityEngine
         internal static void Remove(GameObject g)
         {
             g.destroyed = true;
-            objects.Remove(g);
             foreach (Component c in g.components)
             {
                 c.destroyed = true;
-                behaviours.Remove(c as MonoBehaviour);
-                bodies.Remove(c as Rigidbody2D);
             }
+            Unlist(g);
             foreach (Transform child in g.transform.children.ToArray())
             {
                 Remove(child.gameObject);
             }
             g.transform.parent = null;
+        }
+
+        // Out of the scene's lists: no messages, no physics step, no Find.
+        static void Unlist(GameObject g)
+        {
+            objects.Remove(g);
+            foreach (Component c in g.components)
+            {
+                behaviours.Remove(c as MonoBehaviour);
+                bodies.Remove(c as Rigidbody2D);
+            }
         }
 
         /// <summary>The object just turned on or off in the hierarchy: tells its behaviours and its children's.</summary>
