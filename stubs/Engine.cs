@@ -26,7 +26,8 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        // Each script type's message method, and whether it takes the argument.
+        static readonly Dictionary<(Type, string), (MethodInfo, bool)> methods = new Dictionary<(Type, string), (MethodInfo, bool)>();
         internal static int quiet;
         internal static double clock;
         static string pendingScene;
@@ -316,21 +317,23 @@ namespace UnityEngine
         internal static void Send(MonoBehaviour b, string name, object arg = null)
         {
             Type type = b.GetType();
-            if (!methods.TryGetValue((type, name), out MethodInfo m))
+            if (!methods.TryGetValue((type, name), out (MethodInfo, bool) found))
             {
-                for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                MethodInfo method = null;
+                for (Type t = type; method == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name);
+                    method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name);
                 }
-                methods[(type, name)] = m;
+                methods[(type, name)] = found = (method, method != null && method.GetParameters().Length > 0);
             }
+            (MethodInfo m, bool takesArg) = found;
             if (m == null)
             {
                 return;
             }
             try
             {
-                m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
+                m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, takesArg ? new[] { arg } : null, null);
             }
             catch (Exception e)
             {
