@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -71,6 +72,7 @@ public class Host
             case "hit":
                 Need(args, 1);
                 Hit(Find(args[0]), args.Length > 1 ? Find(args[1]) : Hero().gameObject);
+                Engine.Frame();
                 break;
             case "spawn":
                 Spawn(Need(args, 1)[0]);
@@ -95,7 +97,8 @@ public class Host
         return args;
     }
 
-    // What a UI button or another script does: calls the public method on the active component.
+    // What a UI button or another script does inside a frame: calls the public method on the
+    // component, then the frame runs on.
     void Click(string[] args)
     {
         string[] parts = args[0].Split('.');
@@ -115,6 +118,7 @@ public class Host
         {
             UnityEngine.Debug.LogException(e);
         }
+        Engine.Frame();
     }
 
     // What the Inspector does: sets a field of a component on the named object.
@@ -130,15 +134,25 @@ public class Host
         field.SetValue(target, Value(field.FieldType, args[2]));
     }
 
+    // The active component of that type, else an inactive one, as a button calls its target
+    // whatever the state of the target's object.
     static Component Active(string typeName)
     {
         Type type = typeof(GameController).Assembly.GetType(typeName);
-        Component found = type == null ? null : (Component)UnityEngine.Object.FindObjectOfType(type);
+        Component found = type == null ? null : (Component)UnityEngine.Object.FindObjectOfType(type)
+            ?? SceneObjects().SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType);
         if (found == null)
         {
-            throw new HostError("no active " + typeName);
+            throw new HostError("no " + typeName + " in the scene");
         }
         return found;
+    }
+
+    /// <summary>The loaded scene's objects, inactive ones too, from the engine's own list.</summary>
+    static IEnumerable<GameObject> SceneObjects()
+    {
+        var objects = (List<GameObject>)typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        return objects.ToArray();
     }
 
     static object Value(Type type, string text)
@@ -257,8 +271,8 @@ public class Host
         print("scene: " + Engine.sceneName);
         GameObject canvas = GameObject.Find("Canvas");
         print("panels: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>()
-            .Where(t => t.parent != null && t.parent.gameObject == canvas && t.GetComponent<Text>() == null && t.GetComponent<Image>() == null)
-            .Select(t => t.name)));
+            .Where(t => t.root.gameObject == canvas && t.gameObject != canvas && t.GetComponent<Text>() == null && t.GetComponent<Image>() == null)
+            .Select(t => Path(t, canvas.transform))));
         foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
         {
             print(sprite.name + ": " + (sprite.sprite == null ? "-" : sprite.sprite.name));
@@ -271,13 +285,40 @@ public class Host
         {
             print(image.name + ": " + (image.sprite == null ? "-" : image.sprite.name) + " " + image.color + " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
         }
+        // The play scene's controllers are there from their Start on.
         PlayerController pc = PlayerController.pc;
-        if (Engine.sceneName == "play" && pc != null)
+        GameController gc = GameController.gc;
+        if (Engine.sceneName == "play" && pc != null && gc != null && ChangeGunController.cgc != null)
         {
             print("state: " + GameController.gs + ", map " + pc.currentMap + ", lane " + pc.indexPos + ", health " + pc.health + "/" + pc.totalHealth
                 + ", gun " + ChangeGunController.cgc.currentGun + ", power-up " + pc.specialItem);
             print("ammo: shotgun " + pc.numberBulletShotGun + ", assault " + pc.numberBulletAssaultGun + ", poison " + pc.numberBulletPosionGun + ", ice " + pc.numberBulletIceGun
                 + ", grenades " + pc.numberGrenade + ", poison beasts " + pc.timePoisionBeast + ", ice grenades " + pc.numberIceGrenade);
+            Spine.Unity.SkeletonAnimation body = pc.sa.gameObject.activeSelf ? pc.sa : pc.fireSA;
+            print("hero: " + At(pc.transform) + ", animation " + body.AnimationName + " at speed " + body.timeScale + ", sound " + (pc.au.mute ? "muted" : "on"));
+            print("background: " + string.Join(", ", gc.bgs.Where(b => b.activeSelf).Select(b => b.name)));
+            if (gc.warning.activeInHierarchy)
+            {
+                print("warning: " + At(gc.warning.transform));
+            }
+            foreach (Collider2D c in UnityEngine.Object.FindObjectsOfType<Collider2D>())
+            {
+                if (c.transform.root.gameObject != canvas && c.gameObject != pc.gameObject && Vector2.Distance(c.transform.position, pc.transform.position) <= 30)
+                {
+                    print("object: " + c.name + " " + At(c.transform));
+                }
+            }
         }
+    }
+
+    // The object's names from under the Canvas down, e.g. "ShopPanel/GunPanel".
+    static string Path(Transform t, Transform canvas)
+    {
+        return t.parent == canvas ? t.name : Path(t.parent, canvas) + "/" + t.name;
+    }
+
+    static string At(Transform t)
+    {
+        return "(" + t.position.x.ToString("0.0", CultureInfo.InvariantCulture) + ", " + t.position.y.ToString("0.0", CultureInfo.InvariantCulture) + ")";
     }
 }

@@ -329,15 +329,17 @@ public static class Scenes
     static void Resources()
     {
         GameObject player = Make("player");
-        Transform p1 = Make("p1", player).transform, p3 = Make("p3", player).transform;
+        var lanes = Add<Lanes>("p2", player);
+        Transform p1 = Make("p1", lanes).transform, p3 = Make("p3", lanes).transform;
         p1.localPosition = new Vector2(0, top - middle);
         p3.localPosition = new Vector2(0, bottom - middle);
         var pc = Collider(Add<PlayerController>("hero", player));
+        lanes.hero = pc.transform;
         pc.tag = "Player";
         pc.speed = 3;
         pc.au = pc.gameObject.AddComponent<AudioSource>();
         pc.p1 = p1;
-        pc.p2 = player.transform;
+        pc.p2 = lanes.transform;
         pc.p3 = p3;
         pc.sa = Add<SkeletonAnimation>("sa", pc);
         pc.sa.loop = true;

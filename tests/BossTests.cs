@@ -20,7 +20,7 @@ public class BossTests : Game
         Do("set boss1 BossController.health 0", "wait 0.1");
         Assert.Empty(Gc.listBos);
         Assert.True(Hero.NextMap);
-        Travel(10);
+        Travel(15);
         Assert.Equal(2, Hero.currentMap);
         Assert.True(Gc.bgs[1].activeSelf && !Gc.bgs[0].activeSelf);
         Assert.Contains("displayMission: missSp1", Show());

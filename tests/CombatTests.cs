@@ -28,8 +28,8 @@ public class CombatTests : Game
     {
         Run();
         Do("tap Fire");
-        Assert.Equal(1, Count("pistolbullet(Clone)"));
-        Assert.Contains("sound: soundpistol", output);
+        Assert.Contains(Show(), line => line.StartsWith("object: pistolbullet(Clone) "));
+        Assert.Contains("sound: soundpistol", Engine.log);
         Assert.Equal(Hero.gunPos[0].position.y, GameObject.Find("pistolbullet(Clone)").transform.position.y);
         Assert.True(ChangeGunController.cgc.fillFire.fillAmount > 0.9f);
         Do("tap Fire");

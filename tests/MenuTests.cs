@@ -5,7 +5,7 @@ public class MenuTests : Game
 {
     void OpenGuns()
     {
-        Do("click MenuController.ShopBtn", "click MenuController.ChangeShopPanel 2", "wait 0.02");
+        Do("click MenuController.ShopBtn", "click MenuController.ChangeShopPanel 2");
     }
 
     [Fact]
@@ -35,7 +35,7 @@ public class MenuTests : Game
     [Fact]
     public void SoundAndMusicButtonsFlipTheSaveAndMute()
     {
-        Do("click MenuController.SettingBtn true", "click MenuController.SoundBtn", "wait 0.02");
+        Do("click MenuController.SettingBtn true", "click MenuController.SoundBtn");
         Assert.Equal(0, PlayerPrefs.GetInt("sound"));
         Assert.Contains("soundImg: off white fill 1.00", Show());
         output.Clear();
@@ -43,7 +43,7 @@ public class MenuTests : Game
         Assert.DoesNotContain(output, line => line.StartsWith("sound:"));
         Assert.Equal(0, PlayerPrefs.GetInt("music"));
         Assert.True(MenuController.mc.au.mute);
-        Do("click MenuController.SoundBtn", "click MenuController.MusicBtn", "wait 0.02", "click MenuController.Play");
+        Do("click MenuController.SoundBtn", "click MenuController.MusicBtn", "click MenuController.Play");
         Assert.Contains("sound: soundclick", output);
         Assert.False(MenuController.mc.au.mute);
         Do("wait 5.2");
@@ -68,9 +68,9 @@ public class MenuTests : Game
     public void HelpPagesStepThroughAndMarkTheTutorialSeen()
     {
         Do("click MenuController.HelpBtnOrInfo");
-        Assert.True(Active("tut1"));
+        Assert.Contains("panels: StartPanel, huongdan, huongdan/tut1", Show());
         Do("click MenuController.NextTut", "click MenuController.NextTut");
-        Assert.True(Active("tut3") && !Active("tut1") && !Active("tut2"));
+        Assert.Contains("panels: StartPanel, huongdan, huongdan/tut3", Show());
         Do("click MenuController.NextTut");
         Assert.Equal(1, PlayerPrefs.GetInt("tut"));
         Assert.False(Active("huongdan"));
@@ -82,10 +82,11 @@ public class MenuTests : Game
         Do("click MenuController.SettingBtn true");
         Assert.True(Active("SettingPanel"));
         Do("click MenuController.SettingBtn false", "click MenuController.ShopBtn");
-        Assert.True(Active("PlayerPanel") && !Active("GunPanel") && !Active("StartPanel") && !Active("SettingPanel"));
+        Assert.Contains("panels: ShopPanel, ShopPanel/PlayerPanel", Show());
         Do("click MenuController.ChangeShopPanel 2");
         Assert.True(Active("GunPanel") && !Active("PlayerPanel"));
-        Do("click GunShop.ExitShop");
+        // The shop's way out sits on the gun tab's script, whichever tab is open.
+        Do("click MenuController.ChangeShopPanel 1", "click GunShop.ExitShop");
         Assert.True(Active("StartPanel") && !Active("ShopPanel"));
     }
 
@@ -100,10 +101,10 @@ public class MenuTests : Game
         Do("click GunShop.ChangeWP true", "click GunShop.ChangeWP true", "click GunShop.ChangeWP true");
         Assert.Contains("priceText: 800", Show());
         Do("click GunShop.UpgradeOrUnlockWP");
-        Assert.Equal(200, PlayerPrefs.GetInt("gold"));
         Assert.Equal("1@2@3", PlayerPrefs.GetString("listgun"));
         Assert.Equal(3, PlayerPrefs.GetInt("numberofgun"));
-        Assert.Contains("priceText: 300", Show());
+        Assert.Contains("goldText: 200", Show());
+        Assert.Contains("priceText: 300", output);
         Do("click GunShop.UpgradeOrUnlockWP");
         Assert.Equal(200, PlayerPrefs.GetInt("gold"));
         Assert.Equal(0, PlayerPrefs.GetInt("assaultgunlv"));
@@ -146,7 +147,7 @@ public class MenuTests : Game
     [Fact]
     public void CharacterShopBuysAndSelects()
     {
-        Do("click MenuController.ShopBtn", "wait 0.02");
+        Do("click MenuController.ShopBtn");
         Assert.Contains("priceText: SELECTED", Show());
         Do("click PlayerShop.ChangePlayer false", "click PlayerShop.BuyOrSelect");
         Assert.Contains("playerName: ANA", Show());

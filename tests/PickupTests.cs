@@ -13,8 +13,8 @@ public class PickupTests : Game
         Assert.Equal(5, Hero.health);
         Assert.False(Active("health"));
         Item(1);
-        Do("hit health", "wait 0.02");
-        Assert.Equal(5, Hero.health);
+        Do("hit health");
+        Assert.Contains(Show(), line => line.StartsWith("state: ") && line.Contains("health 5/5"));
         Item(2);
         Do("set hero PlayerController.numberBulletShotGun 3", "hit ammo");
         Assert.Equal(10, Hero.numberBulletShotGun);

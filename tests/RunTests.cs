@@ -6,7 +6,14 @@ public class RunTests : Game
     [Fact]
     public void FirstRunShowsTheTutorialThenPlayStarts()
     {
-        Do("click MenuController.Play", "wait 5.4");
+        Do("click MenuController.Play", "wait 4.9");
+        while (Engine.sceneName == "menu")
+        {
+            Do("wait 0.02");
+        }
+        // Before the scene's Start the play lines wait.
+        Assert.DoesNotContain(Show(), line => line.StartsWith("state:"));
+        Do("wait 0.1");
         Assert.Equal(5, Hero.health);
         Assert.Equal(2, Hero.indexPos);
         Assert.Equal(Gc.p2.position.y, Hero.transform.position.y);
@@ -114,10 +121,10 @@ public class RunTests : Game
         {
             Do("key Space");
         }
-        Assert.True(Active("warning"));
+        Assert.Contains(Show(), line => line.StartsWith("warning: "));
         Assert.False(Active("enemy4(Clone)"));
         Do("wait 2.1");
-        Assert.True(Active("enemy4(Clone)"));
+        Assert.Contains(Show(), line => line.StartsWith("object: enemy4(Clone) "));
         Assert.False(Active("warning"));
         Assert.Equal(Hero.transform.position.y, GameObject.Find("enemy4(Clone)").transform.position.y, 4);
     }
@@ -145,8 +152,7 @@ public class RunTests : Game
         Run();
         Do("click GameController.Pause");
         Assert.True(Active("PausePannel"));
-        Assert.Equal(0, Hero.sa.timeScale);
-        Assert.True(Hero.au.mute);
+        Assert.Contains(Show(), line => line.StartsWith("hero: ") && line.EndsWith("animation chay at speed 0, sound muted"));
         int score = Gc.score;
         float x = Hero.transform.position.x;
         Do("wait 1");
@@ -157,7 +163,9 @@ public class RunTests : Game
         Assert.Equal(1, Hero.sa.timeScale);
         Assert.True(Gc.score > score);
         GameController before = Gc;
-        Do("click GameController.BtnInPause 2", "wait 0.3");
+        Do("click GameController.BtnInPause 2");
+        Assert.DoesNotContain(Show(), line => line.StartsWith("state:"));
+        Do("wait 0.3");
         Assert.True(before == null && Gc != null);
         Do("click GameController.BtnInPause 4", "wait 0.1");
         Assert.Equal("menu", Engine.sceneName);

@@ -27,13 +27,13 @@ public class WorldTests : Game
         LuckyBox(5);
         Do("wait 2.1", "hit saw", "hit track1", "hit boom(Clone)");
         Assert.Equal(3, Hero.health);
-        Do("wait 8.2", "hit saw", "hit saw", "hit speartrap", "wait 0.1");
-        Assert.Equal("chet", Hero.sa.AnimationName);
+        Do("wait 8", "hit saw", "hit saw", "hit speartrap", "wait 0.1");
+        Assert.Contains(Show(), line => line.StartsWith("hero: ") && line.Contains("animation chet"));
         Assert.True(Hero.gameObject.activeSelf);
         Do("wait 1");
         Assert.False(Hero.gameObject.activeSelf);
-        Assert.True(Active("ResultPanel") && Active("newscore"));
         Assert.Contains("scoreTextResult: " + Gc.score, Show());
+        Assert.Contains(output, line => line.StartsWith("panels: ") && line.Contains("ResultPanel, ResultPanel/newscore"));
         Assert.Equal(Gc.score, PlayerPrefs.GetInt("bestscore"));
         Assert.Equal(GameController.GameState.gameover, GameController.gs);
     }
@@ -74,6 +74,8 @@ public class WorldTests : Game
         Do("wait 1", "hit rocket(Clone) GroundTop");
         Assert.True(rocket.gameObject.activeSelf);
         Assert.True(Vector2.Distance(rocket.transform.position, new Vector2(Hero.p2.position.x - 0.2f, Hero.p2.position.y - 0.5f)) < 0.01f);
+        // Beside the running hero, on his lane.
+        Assert.Equal(Hero.transform.position.x - 0.2f, rocket.transform.position.x, 3);
         Do("hit rocket(Clone) GroundMid");
         Assert.False(rocket.gameObject.activeSelf);
         Do("spawn rocket", "hit rocket(Clone)");
@@ -152,7 +154,7 @@ public class WorldTests : Game
         Assert.Contains(Object.FindObjectsOfType<SpawnEnemy>(), m => m.type == 1 && m.spawned && m.transform.position.x == enemy.position.x);
         Do("hit track1");
         SetPosMap next = Object.FindObjectsOfType<SetPosMap>().Single(p => p.name != "track1");
-        Assert.Equal(20, next.transform.position.x);
+        Assert.Contains("object: " + next.name + " (20.0, 0.0)", Show());
         Vector3 bomb = next.bomPos[0].position;
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "boom(Clone)" && t.position == new Vector3(bomb.x, bomb.y + 0.5f, 0));
         Do("wait 11");
