@@ -68,6 +68,7 @@ public class GameController : MonoBehaviour {
     private int nexttut;
     public int countJetPack;
     private bool isSpawnShield;
+    private Coroutine bonusReset;
     /// <summary>
     /// Only specialItem values 1 to 4 set a sprite; any other value shows whatever sprite was last
     /// assigned.
@@ -290,9 +291,12 @@ public class GameController : MonoBehaviour {
         PlayerController.pc.Move();
         if(gs == GameState.addbonus){
             luckkyBoxNameEffect.transform.localPosition = Vector3.MoveTowards(luckkyBoxNameEffect.transform.localPosition, new Vector3(0,luckkyBoxNameEffect.transform.localPosition.y,5), Time.deltaTime * 15f);
-            // Runs every frame in addbonus, so a fresh 2 s coroutine starts each frame; the first
-            // to finish ends the state.
-            StartCoroutine(resetState(2));
+            // One 2 s coroutine a bonus ends the state.
+            if(bonusReset == null){
+                bonusReset = StartCoroutine(resetState(2));
+            }
+        }else{
+            bonusReset = null;
         }
 
         if(displayMission.gameObject.activeSelf){
@@ -311,8 +315,11 @@ public class GameController : MonoBehaviour {
                 // Only player3 gets one revive; reborn goes to 1 afterwards so the next death
                 // shows results.
                 if(reborn == 0){//cho hồi sinh
-                    gs = GameState.gameover;
-                    StartCoroutine(Reborn(2f));
+                    // The gs check starts one Reborn while the player waits.
+                    if(gs != GameState.gameover){
+                        gs = GameState.gameover;
+                        StartCoroutine(Reborn(2f));
+                    }
                 }else{//Khong cho hồi sinh
                         ResultPanel.SetActive(true);
                         scoreTextResult.text = "" + score;

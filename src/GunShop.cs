@@ -78,6 +78,7 @@ public class GunShop : MonoBehaviour
             wpImg.color = Color.gray;
             goldImg.SetActive(true);
             lockorupgradeImg.gameObject.SetActive(true);
+            levelNextWP.gameObject.SetActive(true);
         }
         levelCurrentWP.text = "LEVEL:" + (PlayerPrefs.GetInt(gunItems[index].name + "lv")+1);
     }

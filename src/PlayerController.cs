@@ -471,8 +471,8 @@ public class PlayerController : MonoBehaviour {
     }
 
 
-    public void ShootForDevice() {
-        pos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+    public void ShootForDevice(Vector2 touchPosition) {
+        pos = Camera.main.ScreenToWorldPoint (touchPosition);
         // A zero direction makes this a hit test at the touched point. The collider name decides
         // which on-screen button was pressed.
         hit = Physics2D.Raycast (pos, Vector2.zero, 100, layerMask);
@@ -552,14 +552,14 @@ public class PlayerController : MonoBehaviour {
         {
             fireSA.gameObject.SetActive(false);
             sa.gameObject.SetActive(true);
-            if (GameController.gs == GameController.GameState.addbonus)
-            {
-                fireSA.AnimationName = "nguoi lua";
-            }
-            else
-            {
-                fireSA.AnimationName = "nguoi lua2";
-            }
+        }
+        if (GameController.gs == GameController.GameState.addbonus)
+        {
+            fireSA.AnimationName = "nguoi lua";
+        }
+        else
+        {
+            fireSA.AnimationName = "nguoi lua2";
         }
 
         // new player die
@@ -808,7 +808,7 @@ public class PlayerController : MonoBehaviour {
     /// <summary>
     /// Tracks one finger per screen half by fingerId. The left finger swipes between lanes, and the
     /// right finger presses buttons once when it touches down. A slot is freed again when its
-    /// finger lifts. A second finger on a busy half is ignored.
+    /// finger lifts or the system cancels it. A second finger on a busy half is ignored.
     /// </summary>
     public void SwipeTouch()
     {
@@ -822,7 +822,7 @@ public class PlayerController : MonoBehaviour {
                 if (touch.phase == TouchPhase.Began && touch.position.x > Screen.width / 2 && finId2 == -1) 
                 {
                     finId2 = touch.fingerId;
-                    ShootForDevice();
+                    ShootForDevice(touch.position);
                 }
 
                 if ( touch.phase == TouchPhase.Ended) {
@@ -844,6 +844,14 @@ public class PlayerController : MonoBehaviour {
                             down = true;
                             au.mute = true;
                         }
+                    } else if (touch.fingerId == finId2) {
+                        finId2 = -1;
+                    }
+                }
+
+                if (touch.phase == TouchPhase.Canceled) {
+                    if (touch.fingerId == finId1) {
+                        finId1 = -1;
                     } else if (touch.fingerId == finId2) {
                         finId2 = -1;
                     }

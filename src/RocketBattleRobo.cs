@@ -79,6 +79,7 @@ public class RocketBattleRobo : MonoBehaviour
         sp.SetActive(false);
         endPos = false;
         posToMove = null;
+        turning = 0.1f;
     }
     IEnumerator delayDisable(int time)
     {

@@ -38,14 +38,17 @@ public class SetPosMap : MonoBehaviour
         {
             if(!PlayerController.pc.NextMap)
             {
-                // With an empty Ways list, the previously chosen piece is reused.
+                // With an empty Ways list, the previously chosen piece, if any, is reused.
                 if(Ways.Count>0)
                 {
                     Way = Ways[UnityEngine.Random.Range(0, Ways.Count)];
                 }
-                Way.transform.position = new Vector2(this.gameObject.transform.position.x + Distance, this.gameObject.transform.position.y);
-                Way.InitBoom();
-                Way.gameObject.SetActive(true);
+                if(Way != null)
+                {
+                    Way.transform.position = new Vector2(this.gameObject.transform.position.x + Distance, this.gameObject.transform.position.y);
+                    Way.InitBoom();
+                    Way.gameObject.SetActive(true);
+                }
                 
             }
             else

@@ -36,6 +36,14 @@ public class CombatTests : Game
         Assert.Equal(1, Count("pistolbullet(Clone)"));
         Do("wait 2", "tap Fire");
         Assert.Equal(2, Count("pistolbullet(Clone)"));
+        // A finger held on the left half doesn't move where the Fire touch lands.
+        Do("wait 2");
+        Input.Touch(0, new Vector2(10, 10), TouchPhase.Began);
+        Engine.Frame();
+        Input.Touch(1, Camera.main.WorldToScreenPoint(GameObject.Find("Fire").transform.position), TouchPhase.Began);
+        Input.Touch(0, new Vector2(10, 10), TouchPhase.Stationary);
+        Engine.Frame();
+        Assert.Equal(3, Count("pistolbullet(Clone)"));
     }
 
     [Fact]

@@ -31,6 +31,8 @@ public class PickupTests : Game
         Assert.False(Active("luckkyBoxNameEffect"));
         Assert.True(Hero.effectLuckyBox.gameObject.activeSelf);
         Assert.Equal("1", Hero.effectLuckyBox.state);
+        Do("click GameController.Pause", "wait 0.5");
+        Assert.Equal(GameController.GameState.pause, GameController.gs);
     }
 
     [Fact]

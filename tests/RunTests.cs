@@ -74,6 +74,12 @@ public class RunTests : Game
         Do("swipe down", "wait 0.2", "swipe down", "wait 0.2", "swipe down", "wait 0.2");
         Assert.Equal(1, Hero.indexPos);
         Assert.Equal(Hero.p3.position.y, Hero.transform.position.y);
+        // A touch the system cancels frees the left half for the next swipe.
+        Input.Touch(2, new Vector2(10, 10), TouchPhase.Began);
+        Engine.Frame();
+        Input.Touch(2, new Vector2(10, 10), TouchPhase.Canceled);
+        Do("wait 0.02", "swipe up", "wait 0.2");
+        Assert.Equal(2, Hero.indexPos);
     }
 
     [Fact]

@@ -49,6 +49,8 @@ public class WorldTests : Game
         Assert.True(Hero.gameObject.activeSelf);
         Assert.Equal(2, Hero.health);
         Assert.Equal(1, Gc.reborn);
+        Do("hit saw", "wait 0.5");
+        Assert.Equal(1, Hero.health);
         Do("wait 2", "hit saw", "hit saw", "wait 1.1");
         Assert.True(Active("ResultPanel"));
     }
@@ -160,6 +162,10 @@ public class WorldTests : Game
         Do("wait 11");
         Assert.False(Active("track1"));
         Assert.True(next.gameObject.activeSelf);
+        // A piece with no ways, and none chosen before, places nothing.
+        next.Ways.Clear();
+        Do("hit " + next.name);
+        Assert.Empty(Engine.exceptions);
     }
 
     [Fact]
