@@ -394,15 +394,15 @@ public class GameController : MonoBehaviour {
     public void ShootBtn(){
 
         if(Application.platform == RuntimePlatform.WebGLPlayer){
-            if(gs == GameController.GameState.playnormal || gs == GameState.boss){
+            if(gs == GameState.playnormal || gs == GameState.boss){
                 if(PlayerController.pc.health > 0){
                     if(PlayerController.pc.specialItem != 4){
                     PlayerController.pc.Fire();
                     }else{//super pistol
-                    GameObject temp = ObjectPoolerManager.Instance.fireBallPooler.GetPooledObject();
-                    temp.transform.position = PlayerController.pc.gunPos[0].position;
-                    temp.transform.rotation = PlayerController.pc.gunPos[0].rotation;
-                    temp.SetActive(true);
+                    GameObject fireBall = ObjectPoolerManager.Instance.fireBallPooler.GetPooledObject();
+                    fireBall.transform.position = PlayerController.pc.gunPos[0].position;
+                    fireBall.transform.rotation = PlayerController.pc.gunPos[0].rotation;
+                    fireBall.SetActive(true);
                     SoundController.PlaySound(soundGame.pistol);
                     }
                 }
@@ -413,7 +413,7 @@ public class GameController : MonoBehaviour {
 
     public void ChangeGunBtn(){
         if(Application.platform == RuntimePlatform.WebGLPlayer){
-            if(gs == GameController.GameState.playnormal || gs == GameController.GameState.boss){
+            if(gs == GameState.playnormal || gs == GameState.boss){
                 if(PlayerController.pc.health > 0){
                     ChangeGunController.cgc.ChangeGun();
                 }
@@ -423,15 +423,15 @@ public class GameController : MonoBehaviour {
 
     public void SplashBtn(){
         if(Application.platform == RuntimePlatform.WebGLPlayer){
-        if(gs == GameController.GameState.playnormal || gs == GameState.boss){
+        if(gs == GameState.playnormal || gs == GameState.boss){
             if(PlayerController.pc.health > 0){
                 if(PlayerController.pc.specialItem != 4){
                 PlayerController.pc.Splash();
                 }else{//super pistol
-                GameObject temp = ObjectPoolerManager.Instance.fireBallPooler.GetPooledObject();
-                temp.transform.position = PlayerController.pc.gunPos[0].position;
-                temp.transform.rotation = PlayerController.pc.gunPos[0].rotation;
-                temp.SetActive(true);
+                GameObject fireBall = ObjectPoolerManager.Instance.fireBallPooler.GetPooledObject();
+                fireBall.transform.position = PlayerController.pc.gunPos[0].position;
+                fireBall.transform.rotation = PlayerController.pc.gunPos[0].rotation;
+                fireBall.SetActive(true);
                 SoundController.PlaySound(soundGame.pistol);
                 }
             }
@@ -514,18 +514,18 @@ public class GameController : MonoBehaviour {
     }
 
     void SpawnShield(int i){
-        GameObject temp = ObjectPoolerManager.Instance.enemy4Pooler.GetPooledObject();
+        GameObject soldier = ObjectPoolerManager.Instance.enemy4Pooler.GetPooledObject();
         // indexPos 1 to 3 map to lanes p3, p2, p1 in reverse; any other value leaves the enemy at
         // its pooled position.
         if(PlayerController.pc.indexPos == 1){
             // Each extra soldier is placed 6 units further out, starting 15 ahead of the player.
-            temp.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15 + i * 6, PlayerController.pc.p3.transform.position.y);
+            soldier.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15 + i * 6, PlayerController.pc.p3.transform.position.y);
         }else if(PlayerController.pc.indexPos == 2){
-            temp.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15 + i * 6, PlayerController.pc.p2.transform.position.y);
+            soldier.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15 + i * 6, PlayerController.pc.p2.transform.position.y);
         }else if(PlayerController.pc.indexPos == 3){
-            temp.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15 + i * 6, PlayerController.pc.p1.transform.position.y);
+            soldier.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15 + i * 6, PlayerController.pc.p1.transform.position.y);
         }
-        temp.SetActive(true);
+        soldier.SetActive(true);
     }
 
     void SpawnShieldSoldier(){
@@ -551,15 +551,15 @@ public class GameController : MonoBehaviour {
     }
 
     void SpawnJetPack(){
-        GameObject temp = ObjectPoolerManager.Instance.enemy7Pooler.GetPooledObject();
+        GameObject jetPack = ObjectPoolerManager.Instance.enemy7Pooler.GetPooledObject();
          if(PlayerController.pc.indexPos == 1){
-            temp.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15, PlayerController.pc.p3.transform.position.y);
+            jetPack.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15, PlayerController.pc.p3.transform.position.y);
         }else if(PlayerController.pc.indexPos == 2){
-            temp.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15, PlayerController.pc.p2.transform.position.y);
+            jetPack.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15, PlayerController.pc.p2.transform.position.y);
         }else if(PlayerController.pc.indexPos == 3){
-            temp.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15, PlayerController.pc.p1.transform.position.y);
+            jetPack.transform.position = new Vector2(PlayerController.pc.transform.position.x + 15, PlayerController.pc.p1.transform.position.y);
         }
-        temp.SetActive(true);
+        jetPack.SetActive(true);
         // Only one jetpack enemy per run; afterwards the jetpack branch falls back to shields.
         countJetPack = 1;//dong jetPack
     }
