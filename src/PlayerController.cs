@@ -55,9 +55,6 @@ public class PlayerController : MonoBehaviour {
     int finId1 = -1;
     int finId2 = -1;
     
-
-	public PlayerController(){
-	}
     // initialize
     // Function use for get number of guns after buy
     public void SetNumberBullet (){
@@ -832,7 +829,7 @@ public class PlayerController : MonoBehaviour {
                         secondPressPos = new Vector2 ( touch.position.x, touch.position.y );
                         // Same vertical-swipe rule as Swipe: within 30° of vertical, and never
                         // during a lane change or past the edge lanes.
-                        currentSwipe = new Vector3 (secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+                        currentSwipe = new Vector2 (secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
                         currentSwipe.Normalize();
                         if ( currentSwipe.y > 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f &&
                         !up && !down && indexPos != 3) {
