@@ -23,7 +23,7 @@ public class Poisionbeast : MonoBehaviour
 
     void FixedUpdate()
     {
-        // begin is set in OnEnable and cleared by delayDisable. Until then the creature follows
+        // begin is set in OnEnable and cleared by delayLaunch. Until then the creature follows
         // startPos every physics step.
         if (begin)
         {
@@ -53,10 +53,10 @@ public class Poisionbeast : MonoBehaviour
             anim.Play("poisionbeast");
         }
     }
-    IEnumerator delayDisable(int time)
+    IEnumerator delayLaunch(int index)
     {
         // Staggered launch of i * 0.2 s, so index 3 waits 0.6 s.
-        yield return new WaitForSeconds(time * 0.2f);
+        yield return new WaitForSeconds(index * 0.2f);
         begin = false;
         anim.gameObject.SetActive(true);
         anim.Play("poisionbeastbegin");
@@ -121,7 +121,7 @@ public class Poisionbeast : MonoBehaviour
             }
         }
 
-        StartCoroutine(delayDisable(i));
+        StartCoroutine(delayLaunch(i));
     }
     private void OnEnable()
     {

@@ -24,7 +24,7 @@ public class RocketBattleRobo : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Idle until sp is shown, which delayDisable does after the launch delay.
+        // Idle until sp is shown, which delayLaunch does after the launch delay.
         if(sp.activeSelf)
         {
             if (!endPos)
@@ -81,17 +81,17 @@ public class RocketBattleRobo : MonoBehaviour
         posToMove = null;
         turning = 0.1f;
     }
-    IEnumerator delayDisable(int time)
+    IEnumerator delayLaunch(int index)
     {
         // Launch is staggered by i * 0.1 s.
-        yield return new WaitForSeconds(time * 0.1f);
+        yield return new WaitForSeconds(index * 0.1f);
         transform.position = new Vector2(myGun.position.x, transform.position.y);
         sp.SetActive(true);
     }
     public void SetPosToMove(int i,Transform _myGun)
     {
         myGun = _myGun;
-        StartCoroutine(delayDisable(i));
+        StartCoroutine(delayLaunch(i));
     }
     void OnTriggerEnter2D(Collider2D hit)
     {
