@@ -29,7 +29,7 @@ public class RocketBattleRobo : MonoBehaviour
         {
             if (!endPos)
             {
-                transform.rotation = Quaternion.Euler(0,0,0);
+                transform.rotation = Quaternion.identity;
                 // Climbs 0.05 units per frame while x follows the gun.
                 transform.position = new Vector2(myGun.position.x, transform.position.y + 0.05f);
                 if(transform.position.y>=5)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Quaternion: Euler, identity, LookRotation, Lerp and turning a vector.
+// Stand-in for UnityEngine.Quaternion: identity, LookRotation, Lerp and turning a vector.
 using System;
 
 namespace UnityEngine
@@ -18,19 +18,6 @@ namespace UnityEngine
         public static Quaternion identity
         {
             get { return new Quaternion(0, 0, 0, 1); }
-        }
-
-        /// <summary>Degrees, applied z, then x, then y, as Unity does.</summary>
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
-        }
-
-        static Quaternion Axis(float ax, float ay, float az, float degrees)
-        {
-            double half = degrees * Math.PI / 360;
-            float s = (float)Math.Sin(half);
-            return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(half));
         }
 
         /// <summary>The rotation whose z axis points along forward, with y as near to upwards as it can be.</summary>
