@@ -16,7 +16,6 @@ public class GunItem : MonoBehaviour {
     public int ammoAdd;
     public int ammoSpecialAdd;
     public GunShop Gunshop;
-    static Dictionary<string, int> bd;
     void Awake(){
         // First launch only: pistol and shotgun start unlocked, every other weapon locked;
         // existing values are kept.
