@@ -84,11 +84,11 @@ public class goldPrefab : MonoBehaviour
             if(temp==0)
             {
                 rid.velocity= new Vector2(0, 2);
-            }else if(temp!=0&&temp<=Mathf.RoundToInt((float)(totalCoin / 2)))
+            }else if(temp!=0&&temp<=Mathf.RoundToInt(totalCoin / 2))
             {
                 rid.velocity = new Vector2((1 * temp), 2);
             }
-            else if(temp!=0&&temp>Mathf.RoundToInt((float)(totalCoin / 2)))
+            else if(temp!=0&&temp>Mathf.RoundToInt(totalCoin / 2))
             {
                 rid.velocity = new Vector2((-1 * (totalCoin-temp)), 2);
             }
