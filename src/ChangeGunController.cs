@@ -25,12 +25,12 @@ public class ChangeGunController : MonoBehaviour {
 		cgc = this;
 		// The owned guns are stored as ids joined by '@'. An empty string still splits into one
 		// element, and int.Parse throws on it or on any non-numeric part.
-		string[] num = PlayerPrefs.GetString("listgun").Trim().Split('@');
-		if(num.Length > 0)
+		string[] gunIds = PlayerPrefs.GetString("listgun").Trim().Split('@');
+		if(gunIds.Length > 0)
 		{
-			for(int i=0;i<num.Length;i++)
+			for(int i=0;i<gunIds.Length;i++)
 			{
-				listGuns.Add(int.Parse(num[i]));
+				listGuns.Add(int.Parse(gunIds[i]));
 			}
 		}
 
