@@ -22,12 +22,12 @@ public class SetPosMap : MonoBehaviour
     {
         if (bomPos.Count > 0)
         {
-            foreach (var a in bomPos)
+            foreach (var marker in bomPos)
             {
-                GameObject g = ObjectPoolerManager.Instance.boomPooler.GetPooledObject();
+                GameObject bomb = ObjectPoolerManager.Instance.boomPooler.GetPooledObject();
                 // Each call spawns one bomb 0.5 above every marker.
-                g.transform.position = new Vector2(a.transform.position.x, a.transform.position.y + 0.5f);
-                g.SetActive(true);
+                bomb.transform.position = new Vector2(marker.transform.position.x, marker.transform.position.y + 0.5f);
+                bomb.SetActive(true);
             }
         }
 

@@ -9,7 +9,7 @@ public class SpawnEnemy : MonoBehaviour
 {
     public int type;
     public bool spawned;
-    GameObject g;
+    GameObject enemy;
     int maxRan=0;
     void Start()
     {
@@ -46,8 +46,8 @@ public class SpawnEnemy : MonoBehaviour
                     {
                         if (!spawned)
                         {
-                            int a = UnityEngine.Random.Range(0, maxRan);
-                            if (a == 1)
+                            int roll = UnityEngine.Random.Range(0, maxRan);
+                            if (roll == 1)
                             {
                                 InitEnemy();
                             }
@@ -72,14 +72,14 @@ public class SpawnEnemy : MonoBehaviour
     {
         switch (type)
         {
-            case 1: g = ObjectPoolerManager.Instance.enemy1Pooler.GetPooledObject(); break;
-            case 2: g = ObjectPoolerManager.Instance.enemy2Pooler.GetPooledObject(); break;
-            case 3: g = ObjectPoolerManager.Instance.enemy3Pooler.GetPooledObject(); break;
-            case 5: g = ObjectPoolerManager.Instance.enemy5Pooler.GetPooledObject(); break;
-            case 6: g = ObjectPoolerManager.Instance.enemy6Pooler.GetPooledObject(); break;
+            case 1: enemy = ObjectPoolerManager.Instance.enemy1Pooler.GetPooledObject(); break;
+            case 2: enemy = ObjectPoolerManager.Instance.enemy2Pooler.GetPooledObject(); break;
+            case 3: enemy = ObjectPoolerManager.Instance.enemy3Pooler.GetPooledObject(); break;
+            case 5: enemy = ObjectPoolerManager.Instance.enemy5Pooler.GetPooledObject(); break;
+            case 6: enemy = ObjectPoolerManager.Instance.enemy6Pooler.GetPooledObject(); break;
         }
-        g.transform.position = new Vector2(transform.position.x, transform.position.y + 0.5f);
-        g.SetActive(true);
+        enemy.transform.position = new Vector2(transform.position.x, transform.position.y + 0.5f);
+        enemy.SetActive(true);
     }
 
 }

@@ -10,7 +10,7 @@ public class SpawnItem : MonoBehaviour
 {
     public int type;
     public bool spawned;
-    GameObject g;
+    GameObject item;
 
     void Start()
     {
@@ -29,8 +29,8 @@ public class SpawnItem : MonoBehaviour
                         {
                             if (!spawned)
                             {
-                                int a = UnityEngine.Random.Range(0, 2);
-                                if (a == 0)
+                                int roll = UnityEngine.Random.Range(0, 2);
+                                if (roll == 0)
                                 {
                                     InitItem();
                                 }
@@ -48,11 +48,11 @@ public class SpawnItem : MonoBehaviour
     }
     void InitItem()
     {
-        g = ObjectPoolerManager.Instance.itemPooler.GetPooledObject();
-        g.transform.position = new Vector2(transform.position.x, transform.position.y + 0.5f);
+        item = ObjectPoolerManager.Instance.itemPooler.GetPooledObject();
+        item.transform.position = new Vector2(transform.position.x, transform.position.y + 0.5f);
         // The item type is applied before the object is activated.
-        g.GetComponent<Item>().SetForAutoSpawn(type);
-        g.SetActive(true);
+        item.GetComponent<Item>().SetForAutoSpawn(type);
+        item.SetActive(true);
     }
 
 }
