@@ -55,7 +55,7 @@ public class Poisionbeast : MonoBehaviour
     }
     IEnumerator delayLaunch(int index)
     {
-        // Staggered launch of i * 0.2 s, so index 3 waits 0.6 s.
+        // Staggered launch of index * 0.2 s, so index 3 waits 0.6 s.
         yield return new WaitForSeconds(index * 0.2f);
         begin = false;
         anim.gameObject.SetActive(true);

@@ -83,7 +83,7 @@ public class RocketBattleRobo : MonoBehaviour
     }
     IEnumerator delayLaunch(int index)
     {
-        // Launch is staggered by i * 0.1 s.
+        // Launch is staggered by index * 0.1 s.
         yield return new WaitForSeconds(index * 0.1f);
         transform.position = new Vector2(myGun.position.x, transform.position.y);
         sp.SetActive(true);
