@@ -192,18 +192,18 @@ public class GameController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns to boss or playnormal depending on attackboss; also used to end the lucky-box banner
-    /// after addbonus.
+    /// Returns to boss or playnormal depending on attackboss, unless the hero died while it waited;
+    /// also used to end the lucky-box banner after addbonus.
     /// </summary>
     IEnumerator resetState(float time){
         yield return new WaitForSeconds(time);
-        if(!attackboss){
+        if(gs != GameState.gameover && !attackboss){
             gs = GameState.playnormal;
             PlayerController.pc.sa.timeScale = 1f;
             if(PlayerPrefs.GetInt("sound")==1){
                 PlayerController.pc.au.mute = false;
             }
-        }else{
+        }else if(gs != GameState.gameover){
             gs = GameState.boss;
             PlayerController.pc.sa.timeScale = 1f;
             if(PlayerPrefs.GetInt("sound")==1){

@@ -42,6 +42,8 @@ public class WorldTests : Game
     public void PlayerThreeRevivesOnceAtHalfHealth()
     {
         Run("player3");
+        // He dies while a lucky box's 2 s banner is up.
+        LuckyBox(0);
         Do("hit saw", "hit saw", "hit saw", "hit saw", "wait 1.1");
         Assert.False(Hero.gameObject.activeSelf);
         Assert.False(Active("ResultPanel"));
@@ -51,7 +53,9 @@ public class WorldTests : Game
         Assert.Equal(1, Gc.reborn);
         Do("hit saw", "wait 0.5");
         Assert.Equal(1, Hero.health);
-        Do("wait 2", "hit saw", "hit saw", "wait 1.1");
+        Do("wait 2");
+        Assert.Equal(1, Hero.health);
+        Do("hit saw", "hit saw", "wait 1.1");
         Assert.True(Active("ResultPanel"));
     }
 
