@@ -73,8 +73,8 @@ public class GameController : MonoBehaviour {
     /// Only specialItem values 1 to 4 set a sprite; any other value shows whatever sprite was last
     /// assigned.
     /// </summary>
-    public void ActiveLuckyBoxName(float tempY){
-        luckkyBoxNameEffect.transform.localPosition = new Vector2(9, tempY);
+    public void ActiveLuckyBoxName(float labelY){
+        luckkyBoxNameEffect.transform.localPosition = new Vector2(9, labelY);
         if(PlayerController.pc.specialItem == 1){//magnet
             luckkyBoxNameEffect.sprite = magnetsp;
         }
@@ -104,8 +104,8 @@ public class GameController : MonoBehaviour {
         gs = GameState.begin;
         // The prefab name comes from the stored "playername", and it must exist under
         // Resources/Prefab/Player or Instantiate gets null.
-        GameObject tempplayer = Instantiate(Resources.Load<GameObject>("Prefab/Player/" + PlayerPrefs.GetString("playername")));
-        tempplayer.transform.position = p2.position;
+        GameObject player = Instantiate(Resources.Load<GameObject>("Prefab/Player/" + PlayerPrefs.GetString("playername")));
+        player.transform.position = p2.position;
         spawnedboss = false;
 
         bouderProgress.gameObject.SetActive(true);
