@@ -888,25 +888,25 @@ public class PlayerController : MonoBehaviour {
             // starts the bonus state.
             if (specialItem == 0)
             {
-                // Random.Range with ints excludes 10, so x is 0–9. Chances: 1 is 30% for 5 s, 2 is
-                // 20% for 5 s, 3 is 30% for 8 s, and 4 is 20% for 8 s.
-                var x = Random.Range(0, 10);
-                if (x >= 0 && x <= 2)
+                // Random.Range with ints excludes 10, so roll is 0–9. Chances: 1 is 30% for 5 s,
+                // 2 is 20% for 5 s, 3 is 30% for 8 s, and 4 is 20% for 8 s.
+                var roll = Random.Range(0, 10);
+                if (roll >= 0 && roll <= 2)
                 {
                     specialItem = 1;
                     timeSpecialItem = 5;
                 }
-                if (x >= 3 && x <= 4)
+                if (roll >= 3 && roll <= 4)
                 {
                     specialItem = 2;
                     timeSpecialItem = 5;
                 }
-                if (x >= 5 && x <= 7)
+                if (roll >= 5 && roll <= 7)
                 {
                     specialItem = 3;
                     timeSpecialItem = 8;
                 }
-                if (x >= 8 && x <= 9)
+                if (roll >= 8 && roll <= 9)
                 {
                     specialItem = 4;
                     timeSpecialItem = 8;
